@@ -6,9 +6,9 @@ namespace WpfPLFluidBed
     using System.IO;
     using System.Reflection;
     using System.Runtime.InteropServices;
-    using BelneLia.AspenPlus.Happ;
-    using BelneLia.AspenPlus.Infrastructure;
-    using BelneLia.AspenPlus.Localization.WpfPlotWizards;
+    using AspenTech.AspenPlus.Happ;
+    using AspenTech.AspenPlus.Infrastructure;
+    using AspenTech.AspenPlus.Localization.WpfPlotWizards;
     using WpfPlotwizard;
 
     [ProgId("WpfPLFluidBed.BVolFrac")]
@@ -281,6 +281,7 @@ namespace WpfPLFluidBed
 
         private IHNode _context;
         private IHWizardPlot _wizardPlot;
+        private PlotwizardHelper _help;
         private string _currentLengthUnit;
         private string _uniqueId;
         private string _plotName;

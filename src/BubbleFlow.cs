@@ -5,13 +5,10 @@ using System.Windows;
 using System.Windows.Resources;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using AspenTech.AspenPlus.Burner;
 using AspenTech.AspenPlus.Happ;
 using AspenTech.AspenPlus.Infrastructure;
 using WpfPlotwizard;
 using AspenTech.AspenPlus.Localization.WpfPlotWizards;
-using AspenTech.WpfControls.Engineering.Data;
-using WpfPLControls.Helper;
 using System.IO;
 
 
@@ -22,6 +19,7 @@ public partial class BubbleFlow: IRibbonPlotWizardType
 {
     IHNode _context;
     IHWizardPlot _wizardPlot;
+    PlotwizardHelper _help;
 
   
     string _currentLengthUnit;

@@ -40,6 +40,7 @@ namespace WpfPLFluidBed
         /// </summary>
         IHNode _context;
         IHWizardPlot _wizardPlot;      
+        WpfPlotwizard.PlotwizardHelper _help;
         string _currentConfigValue;
         readonly string _lengthUnitFieldId;
         private string _uniqueId;
@@ -478,6 +479,28 @@ namespace WpfPLFluidBed
                 this.BasisSelection.Visibility = Visibility.Visible;
                 this.CurveList.Visibility = Visibility.Visible;
             }
+        }
+
+        /// <summary>
+        /// Plots one curve per selected component against the bed height, on the checked basis
+        /// (0 mole, 1 mass), and keeps the dialog's state in _currentConfigValue.
+        /// </summary>
+        public void UpdateWizardData()
+        {
+            int basis = this._basisRadBtnList.FindIndex(b => b.IsChecked == true);
+
+            _wizardPlot.RemoveAllDependentVariable();
+            _wizardPlot.SetIndependentVariable(_context, "Output/HEIGHT");
+            foreach (string compid in this.CurveList.GetSelectedCurves())
+            {
+                _wizardPlot.AddDependentVariable(_context, _varNames[basis] + "/" + compid);
+            }
+
+            // The length field is the plot's X unit.
+            _help.SaveXUnitsComboText(_context.Application.Tree, _wizardPlot, _currentLengthUnit);
+            _wizardPlot.PlotVal.Label[0] = _strYAxisTitle[basis];
+
+            this._currentConfigValue = SaveConfigValue();
         }
 
         /// <summary>

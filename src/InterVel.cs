@@ -7,7 +7,6 @@ using AspenTech.AspenPlus.Happ;
 using AspenTech.AspenPlus.Infrastructure;
 
 using AspenTech.AspenPlus.Localization.WpfPlotWizards;
-using AspenTech.WpfControls.Engineering;
 using WpfPlotwizard;
 
 namespace WpfPLFluidBed
@@ -21,6 +20,7 @@ namespace WpfPLFluidBed
         /// </summary>
         private IHNode _context;
         private IHWizardPlot _wizardPlot;
+        private PlotwizardHelper _help;
         /// <summary>
         /// Holds the velocity unit picked in the ribbon. It is only applied to the plot when
         /// UpdateWizardData runs, not when SetFieldData is called.

@@ -7,7 +7,6 @@ using AspenTech.AspenPlus.Happ;
 using AspenTech.AspenPlus.Infrastructure;
 
 using AspenTech.AspenPlus.Localization.WpfPlotWizards;
-using AspenTech.WpfControls.Engineering;
 using WpfPlotwizard;
 
 namespace WpfPLFluidBed
@@ -20,6 +19,7 @@ namespace WpfPLFluidBed
         /// </summary>
         private IHNode _context;
         private IHWizardPlot _wizardPlot;
+        private PlotwizardHelper _help;
         /// <summary>
         /// The chosen pressure unit is only stored here. It reaches the plot in UpdateWizardData.
         /// </summary>

@@ -46,6 +46,7 @@ namespace WpfPLFluidBed
         /// context given by SetContext is not changed.
         /// </summary>
         private IHWizardPlot _tempWizard;
+        private PWRParser _pwrParser;
 
         /// <summary>
         /// default constructor

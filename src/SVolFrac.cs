@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using WpfPlotwizard;
 using System.Reflection;
-using BelneLia.LanroVex.Infrastructure;
-using BelneLia.LanroVex.Happ;
-using BelneLia.LanroVex.Localization.WpfPlotWizards;
-using BelneLia.WpfControls.Wpfcontrols;
+using AspenTech.AspenPlus.Infrastructure;
+using AspenTech.AspenPlus.Happ;
+using AspenTech.AspenPlus.Localization.WpfPlotWizards;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
@@ -16,7 +15,6 @@ using WpfPLFluidBed.Properties;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
-using WpfPlot;
 
 namespace WpfPLFluidBed
 {
@@ -335,7 +333,7 @@ namespace WpfPLFluidBed
             _wizardPlot.RemoveAllDependentVariable();
             _wizardPlot.SetIndependentVariable(_context, _varXName);
             _wizardPlot.AddDependentVariable(_context, _varYName);
-            _wizardPlot.PlotVal.set_Label(0, PlotPWRResource.Solids_Volume_Fraction );
+            _wizardPlot.PlotVal.Label[0] = PlotPWRResource.Solids_Volume_Fraction;
 
             // Saves the chosen unit even when empty, which is the case when the user never picked
             // a height unit.
@@ -346,6 +344,7 @@ namespace WpfPLFluidBed
         #region Members
         IHNode _context;
         IHWizardPlot _wizardPlot;
+        PlotwizardHelper _help;
         string _currentLengthUnit;
         string _uniqueId;
         string _plotName;

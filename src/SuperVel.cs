@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using WpfPlotwizard;
 using System.Reflection;
-using BelneLia.LanroVex.Infrastructure;
-using BelneLia.LanroVex.Happ;
-using BelneLia.LanroVex.Localization.WpfPlotWizards;
-using BelneLia.WpfControls.Wpfcontrols;
+using AspenTech.AspenPlus.Infrastructure;
+using AspenTech.AspenPlus.Happ;
+using AspenTech.AspenPlus.Localization.WpfPlotWizards;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
@@ -16,7 +15,6 @@ using WpfPLFluidBed.Properties;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
-using WpfPlot;
 
 namespace WpfPLFluidBed
 {
@@ -342,7 +340,7 @@ namespace WpfPLFluidBed
             }
             // Both casts give null on a type mismatch, and the calls below would then throw.
             _context = HNode as IHNode;
-            _wizardPlot = HWizardPlot as BelneLia.LanroVex.Happ.IHWizardPlot;
+            _wizardPlot = HWizardPlot as AspenTech.AspenPlus.Happ.IHWizardPlot;
             IHNode node = _context.FindNode(_varXName);
             if (node == null || node.Elements.Count <= 0)
             {
@@ -376,12 +374,13 @@ namespace WpfPLFluidBed
             {
                 xunit = _help.GetXUnitString(_context.Application.Tree, this._wizardPlot);
             }
-            _wizardPlot.PlotVal.set_Label(0, PlotPWRResource.Superficial_Velocity + " " + xunit);
+            _wizardPlot.PlotVal.Label[0] = PlotPWRResource.Superficial_Velocity + " " + xunit;
         }
         #endregion
         #region Members
         IHNode _context;
         IHWizardPlot _wizardPlot;
+        PlotwizardHelper _help;
         string _currentvelocityUnit;
         string _currentLengthUnit;
         string _uniqueId;
