@@ -1,7 +1,8 @@
 // Stand-in for the host simulator's data tree: a node of a block's results, read from a plain
 // text file. Lines are "<path> <quantity> <value> <value> ..." for a variable, whose elements are
-// its points, and "UNITS <quantity> <unit> <unit> ..." for the units of a physical quantity, the
-// first being the one the results are in; those go into the tree under Units/<quantity>.
+// its points (labelled 1, 2, ...; the plug-in reads only how many there are), and
+// "UNITS <quantity> <unit> <unit> ..." for the units of a physical quantity, the first being the
+// one the results are in; those go into the tree under Units/<quantity>.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,9 +25,6 @@ namespace AspenTech.AspenPlus.Happ
 
         /// <summary>The physical quantity of a variable (VELOCITY, LENGTH, ...).</summary>
         public string Quantity { get; private set; }
-
-        /// <summary>The value of a variable's point.</summary>
-        public double Value { get; private set; }
 
         public IHNodeCol Elements => new HNodeCol(_elements);
 
@@ -77,10 +75,7 @@ namespace AspenTech.AspenPlus.Happ
                 variable.Quantity = words[1];
                 for (int i = 2; i < words.Length; i++)
                 {
-                    variable._elements.Add(new HNode((i - 1).ToString(CultureInfo.InvariantCulture), application)
-                    {
-                        Value = double.Parse(words[i], CultureInfo.InvariantCulture)
-                    });
+                    variable._elements.Add(new HNode((i - 1).ToString(CultureInfo.InvariantCulture), application));
                 }
             }
             return root;
