@@ -143,23 +143,19 @@ namespace WpfPLFluidBed.Tests
             string placement = plotType.SupportedStyleFields[1];
             string value = null;
 
-            plotType.SetFieldStyle(order, "Descending");
-            plotType.SetFieldStyle(placement, "Y axis");
-            Assert.True(plot.PlotVal.ReverseXAxis);
-            Assert.True(plot.PlotVal.SwapAxises);
-            plotType.GetFieldStyle(order, ref value);
-            Assert.Equal("Descending", value);
-            plotType.GetFieldStyle(placement, ref value);
-            Assert.Equal("Y axis", value);
-
-            plotType.SetFieldStyle(order, "Ascending");
-            plotType.SetFieldStyle(placement, "X axis");
-            Assert.False(plot.PlotVal.ReverseXAxis);
-            Assert.False(plot.PlotVal.SwapAxises);
-            plotType.GetFieldStyle(order, ref value);
-            Assert.Equal("Ascending", value);
-            plotType.GetFieldStyle(placement, ref value);
-            Assert.Equal("X axis", value);
+            foreach (bool turned in new[] { true, false })
+            {
+                string orderText = turned ? "Descending" : "Ascending";
+                string placementText = turned ? "Y axis" : "X axis";
+                plotType.SetFieldStyle(order, orderText);
+                plotType.SetFieldStyle(placement, placementText);
+                Assert.Equal(turned, plot.PlotVal.ReverseXAxis);
+                Assert.Equal(turned, plot.PlotVal.SwapAxises);
+                plotType.GetFieldStyle(order, ref value);
+                Assert.Equal(orderText, value);
+                plotType.GetFieldStyle(placement, ref value);
+                Assert.Equal(placementText, value);
+            }
 
             // Any other text counts as descending, and as the X axis.
             plotType.SetFieldStyle(placement, "Y axis");
