@@ -394,14 +394,14 @@ namespace WpfPLFluidBed
             bool bExist = false;
 
             // bExist becomes true if any of the basis variables (mole or mass) has elements. The
-            // loop does not stop early, so afterwards varNode holds the node of the last name in
-            // _varNames.
+            // loop stops there, so varNode holds the first basis node that has elements.
             for (int i = 0; i < _varNames.GetLength(0); i++)
             {
                 varNode = _context.FindNode(_varNames[i]);
                 if (varNode != null && varNode.Elements.Count > 0)
                 {
                     bExist = true;
+                    break;
                 }
             }
 

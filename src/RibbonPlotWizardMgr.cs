@@ -148,6 +148,7 @@ namespace WpfPLFluidBed
 
             _lspwrTypes.Clear();
             this._pwrParser.ParsePwrFile(pwrReader, ref _lspwrTypes);
+            pwrReader.Dispose();
 
             this._dicTagIdToPlotType = new Dictionary<string, IRibbonPlotWizardType>();
 
