@@ -105,7 +105,7 @@ namespace WpfPLFluidBed
         object IRibbonPlotWizardType.CxsNode
         {
             get { return _nodeCxs; }
-            set { _nodeCxs = (object)value; }
+            set { _nodeCxs = value; }
         }
         Image IRibbonPlotWizardType.ImageIcon
         {

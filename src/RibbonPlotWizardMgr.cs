@@ -90,7 +90,7 @@ namespace WpfPLFluidBed
             }
 
             // This returns the number of parsed plot types, not the number added to lsTagIds.
-            return (long)_lspwrTypes.Count;
+            return _lspwrTypes.Count;
         }
 
         /// <summary>
@@ -229,9 +229,9 @@ namespace WpfPLFluidBed
                     return false;
                 }
 
-                // The wizard is boxed so it can be passed through the object-typed ref parameter
-                // of Context.
-                object oWizardPlot = (object)iWizardPlot;
+                // The wizard is held in an object variable so it can be passed through the object-typed
+                // ref parameter of Context.
+                object oWizardPlot = iWizardPlot;
                 iplotType.Context(this._hnode, ref oWizardPlot, ref ierror);
                 if (ierror == 0)
                 {
