@@ -144,7 +144,7 @@ namespace WpfPLFluidBed
             this._asm = Assembly.GetExecutingAssembly();
             // The resource name depends on the default namespace and folder of the embedded text
             // file.
-            StreamReader pwrReader = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("WpfPLFluidBed.Text.FluidBedpwr.txt"));
+            StreamReader pwrReader = new StreamReader(this._asm.GetManifestResourceStream("WpfPLFluidBed.Text.FluidBedpwr.txt"));
 
             _lspwrTypes.Clear();
             this._pwrParser.ParsePwrFile(pwrReader, ref _lspwrTypes);
