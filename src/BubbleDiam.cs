@@ -27,7 +27,6 @@ public partial class BubbleDiam: IRibbonPlotWizardType
     object _nodeCxs;
     Image _imgBitmap;
     bool _bHasInputDialog;
-    string _currentlengthUnit;
     string _currentdiamUnit;
     readonly string _lengthUnitFieldId;
     readonly string _diamUnitFieldId;
@@ -47,7 +46,6 @@ public partial class BubbleDiam: IRibbonPlotWizardType
             _help = new PlotwizardHelper();
         _currentLengthUnit = String.Empty;
         _uniqueId = PlotPWRResource.Bubble_Diameter;
-        _currentlengthUnit = string.Empty;
             _currentdiamUnit = string.Empty;
 
 
