@@ -70,9 +70,9 @@ namespace WpfPLFluidBed
             // resource name must match the embedded icon, or the Bitmap constructor throws.
             if (_imgBitmap == null)
             {
-                Assembly _assem = System.Reflection.Assembly.GetExecutingAssembly();
-                Stream _icoStream = _assem.GetManifestResourceStream("WpfPLFluidBed.Images.mw.ico");
-                _imgBitmap = new Bitmap(_icoStream);
+                Assembly assem = System.Reflection.Assembly.GetExecutingAssembly();
+                Stream icoStream = assem.GetManifestResourceStream("WpfPLFluidBed.Images.mw.ico");
+                _imgBitmap = new Bitmap(icoStream);
             }
 
         }
