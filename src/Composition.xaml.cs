@@ -53,12 +53,12 @@ namespace WpfPLFluidBed
         /// <summary>
         /// These fields and the two axis labels below are filled from resources in the constructor.
         /// </summary>
-        readonly string  _stageOnFieldId;                   // Id of TankOn Data field
-        readonly string  _stageOrderFieldId;                // Id of TankNumOrder Data field
-        readonly string _yAxis;                      // Label for mole basis option
-        readonly string _xAxis;                      // Label for mass basis option
-        readonly string _ascending;                  // It string for Ascending label
-        readonly string _descending;                 // it string for Descending label
+        readonly string  _stageOnFieldId;                   // Id of the stage-number-on field
+        readonly string  _stageOrderFieldId;                // Id of the stage-numbering-order field
+        readonly string _yAxis;                      // Label for the Y axis option
+        readonly string _xAxis;                      // Label for the X axis option
+        readonly string _ascending;                  // Text of the Ascending label
+        readonly string _descending;                 // Text of the Descending label
         
         string [] _varNames;                 // Array of variable names for data retrieving	
         string [] _strTitle;                 // Array of plotting title strings
@@ -433,10 +433,10 @@ namespace WpfPLFluidBed
             // hold elements, or the plot is reported as having no data.
             if (string.IsNullOrEmpty(this._currentConfigValue))
             {
-                selectedComplist.Add(compidList[0].ToString());
+                selectedComplist.Add(compidList[0]);
                 this.CurveList.SetSelectedCurves(selectedComplist.ToArray());
                 
-                varNode = varNode.Elements[selectedComplist[0].ToString(), System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing];
+                varNode = varNode.Elements[selectedComplist[0], System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing];
                 if (varNode == null || varNode.Elements.Count <= 0)
                 {
                     ierror = 1;
@@ -536,7 +536,7 @@ namespace WpfPLFluidBed
             }
 
             // OK stays disabled until at least one component is selected.
-            e.CanExecute = (oldcount == 0 ? false : true);
+            e.CanExecute = oldcount != 0;
             return;
         }
 
@@ -579,8 +579,6 @@ namespace WpfPLFluidBed
         /// </summary>
         private string SaveConfigValue()
         {
-            string sConfigString = string.Empty;
-
             StringBuilder sConfig = new StringBuilder();            
             sConfig.Append("BasisOption=");
             // Only the first checked button is written, and the radio group allows just one.
@@ -620,8 +618,7 @@ namespace WpfPLFluidBed
                 {
                     sConfig.Append(",");
                 }
-                string sel = selectedCurves[i];
-                sConfig.Append(sel);
+                sConfig.Append(selectedCurves[i]);
             }
 
             sConfig.Append(";");
@@ -631,9 +628,7 @@ namespace WpfPLFluidBed
             sConfig.Append(this.CurveList.IsCheckAll);
             sConfig.Append(";");
 
-            sConfigString = sConfig.ToString();
-
-            return sConfigString;
+            return sConfig.ToString();
         }
 
         /// <summary>
@@ -643,10 +638,8 @@ namespace WpfPLFluidBed
         private void RestoreConfigValue(string ConfigString)
         {
             string[] items = ConfigString.Split(';');
-            int pos = 0;
-
             //basis option
-            pos = 0;
+            int pos = 0;
             string strvalue = items[pos].Substring(items[pos].IndexOf('=') + 1);
             this._basisRadBtnList[Convert.ToInt16(strvalue)].IsChecked = true;
 
