@@ -25,8 +25,8 @@ namespace WpfPLFluidBed
 
             _uniqueId = PlotPWRResource.Bubble_Volume_Fraction;
             _lengthUnitFieldId = PlotPWRResource.Height;
-            _stageOnFieldId = PlotPWRResource.Fraction_on;
-            _stageOrderFieldId = PlotPWRResource.Fraction_order;
+            _axisOnFieldId = PlotPWRResource.Fraction_on;
+            _axisOrderFieldId = PlotPWRResource.Fraction_order;
             _yAxis = WpfPLRadFracResources.Y_axis;
             _xAxis = WpfPLRadFracResources.X_axis;
             _ascending = WpfPLRadFracResources.Ascending;
@@ -117,7 +117,7 @@ namespace WpfPLFluidBed
 
         List<string> IRibbonPlotWizardType.SupportedStyleFields
         {
-            get => new List<string>() { _stageOrderFieldId, _stageOnFieldId };
+            get => new List<string>() { _axisOrderFieldId, _axisOnFieldId };
         }
 
         /// <summary>
@@ -133,10 +133,10 @@ namespace WpfPLFluidBed
                 return lstUnits;
             }
 
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
                 return new List<string>() { _ascending, _descending };
 
-            if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOnFieldId) == 0)
                 return new List<string>() { _xAxis, _yAxis };
 
             return null;
@@ -164,8 +164,8 @@ namespace WpfPLFluidBed
 
         RibbonControlType IRibbonPlotWizardType.GetFieldCtrlType(string sField)
         {
-            if (sField.CompareTo(_lengthUnitFieldId) == 0 || sField.CompareTo(_stageOrderFieldId) == 0
-        || sField.CompareTo(_stageOnFieldId) == 0)
+            if (sField.CompareTo(_lengthUnitFieldId) == 0 || sField.CompareTo(_axisOrderFieldId) == 0
+        || sField.CompareTo(_axisOnFieldId) == 0)
             {
                 return RibbonControlType.ribbonDDLB;
             }
@@ -175,14 +175,14 @@ namespace WpfPLFluidBed
 
         void IRibbonPlotWizardType.GetFieldStyle(string sFieldName, ref string sCurrentVal)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 if (_wizardPlot.PlotVal.ReverseXAxis)
                     sCurrentVal = _descending;
                 else
                     sCurrentVal = _ascending;
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 if (_wizardPlot.PlotVal.SwapAxises)
                     sCurrentVal = _yAxis;
@@ -197,14 +197,14 @@ namespace WpfPLFluidBed
         /// </summary>
         void IRibbonPlotWizardType.SetFieldStyle(string sFieldName, string sValue)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 if (sValue.CompareTo(_ascending) == 0)
                     _wizardPlot.PlotVal.ReverseXAxis = false;
                 else
                     _wizardPlot.PlotVal.ReverseXAxis = true;
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 if (sValue.CompareTo(_yAxis) == 0)
                     _wizardPlot.PlotVal.SwapAxises = true;
@@ -290,8 +290,8 @@ namespace WpfPLFluidBed
         private bool _bHasInputDialog;
 
         private readonly string _lengthUnitFieldId;
-        private readonly string _stageOnFieldId;
-        private readonly string _stageOrderFieldId;
+        private readonly string _axisOnFieldId;
+        private readonly string _axisOrderFieldId;
         private readonly string _yAxis;
         private readonly string _xAxis;
         private readonly string _ascending;

@@ -30,8 +30,8 @@ public partial class BubbleDiam: IRibbonPlotWizardType
     string _currentdiamUnit;
     readonly string _lengthUnitFieldId;
     readonly string _diamUnitFieldId;
-    readonly string _stageOnFieldId;
-    readonly string _stageOrderFieldId;
+    readonly string _axisOnFieldId;
+    readonly string _axisOrderFieldId;
     readonly string _yAxis;
     readonly string _xAxis;
     readonly string _ascending;
@@ -51,8 +51,8 @@ public partial class BubbleDiam: IRibbonPlotWizardType
 
             _lengthUnitFieldId = PlotPWRResource.Height;
             _diamUnitFieldId = PlotPWRResource.Diameter;
-            _stageOnFieldId = PlotPWRResource.Diameter_on;
-            _stageOrderFieldId = PlotPWRResource.Diameter_order;
+            _axisOnFieldId = PlotPWRResource.Diameter_on;
+            _axisOrderFieldId = PlotPWRResource.Diameter_order;
             _yAxis = WpfPLRadFracResources.Y_axis;
         _xAxis = WpfPLRadFracResources.X_axis;
         _ascending = WpfPLRadFracResources.Ascending;
@@ -205,8 +205,8 @@ public partial class BubbleDiam: IRibbonPlotWizardType
             {
                 List<string> ll = new List<string>() 
                 {   
-                    _stageOrderFieldId,
-                    _stageOnFieldId   
+                    _axisOrderFieldId,
+                    _axisOnFieldId   
                 };
           
 
@@ -237,7 +237,7 @@ public partial class BubbleDiam: IRibbonPlotWizardType
                       
                         return sl;
                     }
-                    else if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+                    else if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
                     {
                         List<string> sl = new List<string>();
 
@@ -246,7 +246,7 @@ public partial class BubbleDiam: IRibbonPlotWizardType
 
                         return sl;
                     }
-                    else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+                    else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
                     {
                         List<string> sl = new List<string>();
 
@@ -318,8 +318,8 @@ public partial class BubbleDiam: IRibbonPlotWizardType
         {
             if (sField.CompareTo(_lengthUnitFieldId) == 0 ||
                 sField.CompareTo(_diamUnitFieldId) == 0 ||
-                sField.CompareTo(_stageOrderFieldId) == 0 ||
-                sField.CompareTo(_stageOnFieldId) == 0)
+                sField.CompareTo(_axisOrderFieldId) == 0 ||
+                sField.CompareTo(_axisOnFieldId) == 0)
             {
                 return RibbonControlType.COMBOBOX;
 
@@ -333,7 +333,7 @@ public partial class BubbleDiam: IRibbonPlotWizardType
         {
            
       
-                if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+                if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
                 {
                     // The order field maps to ReverseXAxis: true shows Descending, false shows
                     // Ascending.
@@ -346,7 +346,7 @@ public partial class BubbleDiam: IRibbonPlotWizardType
                         sCurrentVal = _ascending;
                     }
                 }
-                else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+                else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
                 {
                     // When SwapAxises is true, diameter is drawn on the y axis.
                     if (_wizardPlot.PlotVal.SwapAxises == true)
@@ -366,7 +366,7 @@ public partial class BubbleDiam: IRibbonPlotWizardType
         
         
               
-                if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+                if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
                 {
                     // Only an exact match of the Ascending text clears the reversal. Any other
                     // value, including an empty one, reverses the axis.
@@ -379,7 +379,7 @@ public partial class BubbleDiam: IRibbonPlotWizardType
                         _wizardPlot.PlotVal.ReverseXAxis = true;
                     }
                 }
-                else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+                else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
                 {
                     // Only an exact match of the Y-axis text swaps the axes. Every other value
                     // restores the default layout.

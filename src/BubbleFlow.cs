@@ -31,8 +31,8 @@ public partial class BubbleFlow: IRibbonPlotWizardType
     bool _bHasInputDialog;
     readonly string _lengthUnitFieldId;
     readonly string _flowUnitFieldId;
-    readonly string _stageOnFieldId;
-    readonly string _stageOrderFieldId;
+    readonly string _axisOnFieldId;
+    readonly string _axisOrderFieldId;
     readonly string _yAxis;
     readonly string _xAxis;
     readonly string _ascending;
@@ -50,8 +50,8 @@ public partial class BubbleFlow: IRibbonPlotWizardType
 
             _lengthUnitFieldId = PlotPWRResource.Height;
             _flowUnitFieldId = PlotPWRResource.Volume_Flow;
-            _stageOnFieldId = PlotPWRResource.Volume_Flow_on;
-            _stageOrderFieldId = PlotPWRResource.Volume_Flow_order;
+            _axisOnFieldId = PlotPWRResource.Volume_Flow_on;
+            _axisOrderFieldId = PlotPWRResource.Volume_Flow_order;
             _yAxis = WpfPLRadFracResources.Y_axis;
             _xAxis = WpfPLRadFracResources.X_axis;
             _ascending = WpfPLRadFracResources.Ascending;
@@ -205,8 +205,8 @@ public partial class BubbleFlow: IRibbonPlotWizardType
             {
                 List<string> ll = new List<string>() 
                 {   
-                    _stageOrderFieldId,
-                    _stageOnFieldId
+                    _axisOrderFieldId,
+                    _axisOnFieldId
                     
                 };
           
@@ -237,7 +237,7 @@ public partial class BubbleFlow: IRibbonPlotWizardType
                       
                         return sl;
                     }
-                    else if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+                    else if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
                     {
                         List<string> sl = new List<string>();
 
@@ -246,7 +246,7 @@ public partial class BubbleFlow: IRibbonPlotWizardType
 
                         return sl;
                     }
-                    else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+                    else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
                     {
                         List<string> sl = new List<string>();
 
@@ -315,8 +315,8 @@ public partial class BubbleFlow: IRibbonPlotWizardType
         {
             if (sField.CompareTo(_lengthUnitFieldId) == 0 ||
                 sField.CompareTo(_flowUnitFieldId) == 0 ||
-                sField.CompareTo(_stageOrderFieldId) == 0 ||
-                sField.CompareTo(_stageOnFieldId) == 0)
+                sField.CompareTo(_axisOrderFieldId) == 0 ||
+                sField.CompareTo(_axisOnFieldId) == 0)
             {
                 return RibbonControlType.COMBOBOX;
 
@@ -330,7 +330,7 @@ public partial class BubbleFlow: IRibbonPlotWizardType
         {
            
       
-                if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+                if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
                 {
                     // The order field maps to ReverseXAxis: true shows Descending, false shows
                     // Ascending.
@@ -343,7 +343,7 @@ public partial class BubbleFlow: IRibbonPlotWizardType
                         sCurrentVal = _ascending;
                     }
                 }
-                else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+                else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
                 {
                     // When SwapAxises is true, flow is drawn on the y axis.
                     if (_wizardPlot.PlotVal.SwapAxises == true)
@@ -363,7 +363,7 @@ public partial class BubbleFlow: IRibbonPlotWizardType
         
         
                
-                if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+                if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
                 {
                     // Only an exact match of the Ascending text clears the reversal. Any other
                     // value, including an empty one, reverses the axis.
@@ -376,7 +376,7 @@ public partial class BubbleFlow: IRibbonPlotWizardType
                         _wizardPlot.PlotVal.ReverseXAxis = true;
                     }
                 }
-                else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+                else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
                 {
                     // Only an exact match of the Y-axis text swaps the axes. Every other value
                     // restores the default layout.

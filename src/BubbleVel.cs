@@ -30,8 +30,8 @@ namespace WpfPLFluidBed
             _uniqueId = PlotPWRResource.Bubble_Rise_Velocity;
             _velocityUnitFieldId = PlotPWRResource.Velocity;
             _lengthUnitFieldId = PlotPWRResource.Height;
-            _stageOnFieldId = PlotPWRResource.Velocity_on;
-            _stageOrderFieldId = PlotPWRResource.Velocity_order;
+            _axisOnFieldId = PlotPWRResource.Velocity_on;
+            _axisOrderFieldId = PlotPWRResource.Velocity_order;
             _yAxis = WpfPLRadFracResources.Y_axis;
             _xAxis = WpfPLRadFracResources.X_axis;
             _ascending = WpfPLRadFracResources.Ascending;
@@ -129,7 +129,7 @@ namespace WpfPLFluidBed
 
         List<string> IRibbonPlotWizardType.SupportedStyleFields
         {
-            get => new List<string>() { _stageOrderFieldId, _stageOnFieldId };
+            get => new List<string>() { _axisOrderFieldId, _axisOnFieldId };
         }
 
         /// <summary>
@@ -152,10 +152,10 @@ namespace WpfPLFluidBed
                 return lstUnits;
             }
 
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
                 return new List<string>() { _ascending, _descending };
 
-            if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOnFieldId) == 0)
                 return new List<string>() { _xAxis, _yAxis };
 
             return null;
@@ -202,7 +202,7 @@ namespace WpfPLFluidBed
         RibbonControlType IRibbonPlotWizardType.GetFieldCtrlType(string sField)
         {
             if (sField.CompareTo(_velocityUnitFieldId) == 0 || sField.CompareTo(_lengthUnitFieldId) == 0
-        || sField.CompareTo(_stageOrderFieldId) == 0 || sField.CompareTo(_stageOnFieldId) == 0)
+        || sField.CompareTo(_axisOrderFieldId) == 0 || sField.CompareTo(_axisOnFieldId) == 0)
             {
                 return RibbonControlType.ribbonDDLB;
             }
@@ -216,14 +216,14 @@ namespace WpfPLFluidBed
         /// </summary>
         void IRibbonPlotWizardType.GetFieldStyle(string sFieldName, ref string sCurrentVal)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 if (_wizardPlot.PlotVal.ReverseXAxis)
                     sCurrentVal = _descending;
                 else
                     sCurrentVal = _ascending;
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 if (_wizardPlot.PlotVal.SwapAxises)
                     sCurrentVal = _yAxis;
@@ -239,14 +239,14 @@ namespace WpfPLFluidBed
         /// </summary>
         void IRibbonPlotWizardType.SetFieldStyle(string sFieldName, string sValue)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 if (sValue.CompareTo(_ascending) == 0)
                     _wizardPlot.PlotVal.ReverseXAxis = false;
                 else
                     _wizardPlot.PlotVal.ReverseXAxis = true;
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 if (sValue.CompareTo(_yAxis) == 0)
                     _wizardPlot.PlotVal.SwapAxises = true;
@@ -348,8 +348,8 @@ namespace WpfPLFluidBed
 
         private readonly string _velocityUnitFieldId;
         private readonly string _lengthUnitFieldId;
-        private readonly string _stageOnFieldId;
-        private readonly string _stageOrderFieldId;
+        private readonly string _axisOnFieldId;
+        private readonly string _axisOrderFieldId;
         private readonly string _yAxis;
         private readonly string _xAxis;
         private readonly string _ascending;

@@ -36,8 +36,8 @@ namespace WpfPLFluidBed
 
         private readonly string _velocityUnitFieldId;
         private readonly string _lengthUnitFieldId;
-        private readonly string _stageOnFieldId;
-        private readonly string _stageOrderFieldId;
+        private readonly string _axisOnFieldId;
+        private readonly string _axisOrderFieldId;
         private readonly string _yAxis, _xAxis, _ascending, _descending;
 
         private string _varXName, _varYName;
@@ -55,8 +55,8 @@ namespace WpfPLFluidBed
             _uniqueId = PlotPWRResource.Interstitial_Velocity;
             _velocityUnitFieldId = PlotPWRResource.Velocity;
             _lengthUnitFieldId = PlotPWRResource.Height;
-            _stageOnFieldId = PlotPWRResource.Velocity_on;
-            _stageOrderFieldId = PlotPWRResource.Velocity_order;
+            _axisOnFieldId = PlotPWRResource.Velocity_on;
+            _axisOrderFieldId = PlotPWRResource.Velocity_order;
             _yAxis = WpfPLRadFracResources.Y_axis;
             _xAxis = WpfPLRadFracResources.X_axis;
             _ascending = WpfPLRadFracResources.Ascending;
@@ -122,7 +122,7 @@ namespace WpfPLFluidBed
         }
         List<string> IRibbonPlotWizardType.SupportedStyleFields
         {
-            get { return new List<string>() { _stageOrderFieldId, _stageOnFieldId }; }
+            get { return new List<string>() { _axisOrderFieldId, _axisOnFieldId }; }
         }
         /// <summary>
         /// Returns the choices for one combo. An unknown field name returns null rather than an
@@ -144,11 +144,11 @@ namespace WpfPLFluidBed
                 _help.LoadUnitsList(_context.Application.Tree, _wizardPlot, tempUnitsList);
                 return tempUnitsList;
             }
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 return new List<string>() { _ascending, _descending };
             }
-            if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 return new List<string>() { _xAxis, _yAxis };
             }
@@ -194,14 +194,14 @@ namespace WpfPLFluidBed
         {
             if (sField.CompareTo(_velocityUnitFieldId) == 0 ||
                sField.CompareTo(_lengthUnitFieldId) == 0 ||
-               sField.CompareTo(_stageOrderFieldId) == 0 ||
-               sField.CompareTo(_stageOnFieldId) == 0)
+               sField.CompareTo(_axisOrderFieldId) == 0 ||
+               sField.CompareTo(_axisOnFieldId) == 0)
                 return RibbonControlType.RIBBON_CONTROL_COMBOX;
             return RibbonControlType.RIBBON_CONTROL_UNKNOWN;
         }
         void IRibbonPlotWizardType.GetFieldStyle(string sFieldName, ref string sCurrentVal)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 // "Descending" means the X axis is drawn reversed.
                 if (_wizardPlot.PlotVal.ReverseXAxis == true)
@@ -210,7 +210,7 @@ namespace WpfPLFluidBed
                     sCurrentVal = _ascending;
                 return;
             }
-            if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 // SwapAxises true shows as "Y axis": the value then sits on Y instead of X.
                 if(_wizardPlot.PlotVal.SwapAxises == true)
@@ -222,7 +222,7 @@ namespace WpfPLFluidBed
         }
         void IRibbonPlotWizardType.SetFieldStyle(string sFieldName, string sValue)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 // Any value other than the ascending label reverses the axis, including null-free
                 // but unexpected text.
@@ -232,7 +232,7 @@ namespace WpfPLFluidBed
                     _wizardPlot.PlotVal.ReverseXAxis = true;
                 return;
             }
-            if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 // Any value other than the Y-axis label leaves the axes unswapped.
                 if (sValue.CompareTo(_yAxis) == 0)

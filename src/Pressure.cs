@@ -34,8 +34,8 @@ namespace WpfPLFluidBed
 
         private readonly string _presUnitFieldId;
         private readonly string _lengthUnitFieldId;
-        private readonly string _stageOnFieldId;
-        private readonly string _stageOrderFieldId;
+        private readonly string _axisOnFieldId;
+        private readonly string _axisOrderFieldId;
         private readonly string _yAxis, _xAxis, _ascending, _descending;
 
         private string _varXName, _varYName;
@@ -55,8 +55,8 @@ namespace WpfPLFluidBed
             _uniqueId = WpfPLRadFracResources.Pressure;
             _presUnitFieldId = WpfPLRadFracResources.Pressure;
             _lengthUnitFieldId = PlotPWRResource.Height;
-            _stageOnFieldId = PlotPWRResource.Pressure_on;
-            _stageOrderFieldId = PlotPWRResource.Pressure_order;
+            _axisOnFieldId = PlotPWRResource.Pressure_on;
+            _axisOrderFieldId = PlotPWRResource.Pressure_order;
             _yAxis = WpfPLRadFracResources.Y_axis;
             _xAxis = WpfPLRadFracResources.X_axis;
             _ascending = WpfPLRadFracResources.Ascending;
@@ -121,7 +121,7 @@ namespace WpfPLFluidBed
         }
         List<string> IRibbonPlotWizardType.SupportedStyleFields
         {
-            get { return new List<string>() { _stageOrderFieldId, _stageOnFieldId }; }
+            get { return new List<string>() { _axisOrderFieldId, _axisOnFieldId }; }
         }
         /// <summary>
         /// Returns the combo choices for a field, or null for a name that is not one of the four
@@ -143,11 +143,11 @@ namespace WpfPLFluidBed
                 _help.LoadUnitsList(_context.Application.Tree, _wizardPlot, tempUnitsList);
                 return tempUnitsList;
             }
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 return new List<string>() { _ascending, _descending };
             }
-            if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 return new List<string>() { _xAxis, _yAxis };
             }
@@ -192,14 +192,14 @@ namespace WpfPLFluidBed
         {
             if (sField.CompareTo(_presUnitFieldId) == 0 ||
                sField.CompareTo(_lengthUnitFieldId) == 0 ||
-               sField.CompareTo(_stageOrderFieldId) == 0 ||
-               sField.CompareTo(_stageOnFieldId) == 0)
+               sField.CompareTo(_axisOrderFieldId) == 0 ||
+               sField.CompareTo(_axisOnFieldId) == 0)
                 return RibbonControlType.RIBBON_CONTROL_COMBOX;
             return RibbonControlType.RIBBON_CONTROL_UNKNOWN;
         }
         void IRibbonPlotWizardType.GetFieldStyle(string sFieldName, ref string sCurrentVal)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 // "Descending" corresponds to a reversed X axis.
                 if (_wizardPlot.PlotVal.ReverseXAxis == true)
@@ -208,7 +208,7 @@ namespace WpfPLFluidBed
                     sCurrentVal = _ascending;
                 return;
             }
-            if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 // SwapAxises true is shown as "Y axis": pressure is then plotted on Y.
                 if(_wizardPlot.PlotVal.SwapAxises == true)
@@ -220,7 +220,7 @@ namespace WpfPLFluidBed
         }
         void IRibbonPlotWizardType.SetFieldStyle(string sFieldName, string sValue)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 // Every value except the ascending label reverses the axis.
                 if (sValue.CompareTo(_ascending) == 0)
@@ -229,7 +229,7 @@ namespace WpfPLFluidBed
                     _wizardPlot.PlotVal.ReverseXAxis = true;
                 return;
             }
-            if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 // Every value except the Y-axis label clears the swap.
                 if (sValue.CompareTo(_yAxis) == 0)

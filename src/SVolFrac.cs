@@ -38,8 +38,8 @@ namespace WpfPLFluidBed
             _lengthUnitFieldId = PlotPWRResource.Height;
             // These ids are localized resource strings compared by exact CompareTo, so the host
             // must send back the same text it received.
-            _stageOnFieldId = PlotPWRResource.Fraction_on;
-            _stageOrderFieldId = PlotPWRResource.Fraction_order;
+            _axisOnFieldId = PlotPWRResource.Fraction_on;
+            _axisOrderFieldId = PlotPWRResource.Fraction_order;
             _yAxis = WpfPLRadFracResources.Y_axis;
             _xAxis = WpfPLRadFracResources.X_axis;
             _ascending = WpfPLRadFracResources.Ascending;
@@ -161,11 +161,11 @@ namespace WpfPLFluidBed
                 _help.LoadUnitsList(_context.Application.Tree, _wizardPlot, values);
                 return values;
             }
-            else if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 return new List<string> { _ascending, _descending };
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 return new List<string> { _xAxis, _yAxis };
             }
@@ -197,8 +197,8 @@ namespace WpfPLFluidBed
         RibbonControlType IRibbonPlotWizardType.GetFieldCtrlType(string sField)
         {
             if (sField.CompareTo(_lengthUnitFieldId) == 0 ||
-                sField.CompareTo(_stageOrderFieldId) == 0 ||
-                sField.CompareTo(_stageOnFieldId) == 0)
+                sField.CompareTo(_axisOrderFieldId) == 0 ||
+                sField.CompareTo(_axisOnFieldId) == 0)
             {
                 return RibbonControlType.COMBOBOX;
             }
@@ -212,12 +212,12 @@ namespace WpfPLFluidBed
         {
             get
             {
-                return new List<string> { _stageOrderFieldId, _stageOnFieldId };
+                return new List<string> { _axisOrderFieldId, _axisOnFieldId };
             }
         }
         void IRibbonPlotWizardType.GetFieldStyle(string sFieldName, ref string sCurrentVal)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 // Descending is read from, and written as, a reversed X axis.
                 if (_wizardPlot.PlotVal.ReverseXAxis)
@@ -225,7 +225,7 @@ namespace WpfPLFluidBed
                 else
                     sCurrentVal = _ascending;
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 // Showing the fraction on the Y axis is done by swapping the axes.
                 if (_wizardPlot.PlotVal.SwapAxises)
@@ -236,7 +236,7 @@ namespace WpfPLFluidBed
         }
         void IRibbonPlotWizardType.SetFieldStyle(string sFieldName, string sValue)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 // Any value other than the ascending text counts as descending.
                 if (sValue.CompareTo(_ascending) == 0)
@@ -248,7 +248,7 @@ namespace WpfPLFluidBed
                     _wizardPlot.PlotVal.ReverseXAxis = true;
                 }
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 // Any value other than the Y-axis text puts the fraction back on the X axis.
                 if (sValue.CompareTo(_yAxis) == 0)
@@ -352,8 +352,8 @@ namespace WpfPLFluidBed
         System.Drawing.Image _imgBitmap;
         bool _bHasInputDialog;
         readonly string _lengthUnitFieldId;
-        readonly string _stageOnFieldId;
-        readonly string _stageOrderFieldId;
+        readonly string _axisOnFieldId;
+        readonly string _axisOrderFieldId;
         readonly string _yAxis;
         readonly string _xAxis;
         readonly string _ascending;

@@ -46,8 +46,8 @@ namespace WpfPLFluidBed
             _lengthUnitFieldId = PlotPWRResource.Height;
             // These ids are localized resource strings and are compared by exact CompareTo, so the
             // host must send back the same text it received from the supported field lists.
-            _stageOnFieldId = PlotPWRResource.Velocity_on;
-            _stageOrderFieldId = PlotPWRResource.Velocity_order;
+            _axisOnFieldId = PlotPWRResource.Velocity_on;
+            _axisOrderFieldId = PlotPWRResource.Velocity_order;
             _yAxis = WpfPLRadFracResources.Y_axis;
             _xAxis = WpfPLRadFracResources.X_axis;
             _ascending = WpfPLRadFracResources.Ascending;
@@ -178,12 +178,12 @@ namespace WpfPLFluidBed
                 _help.LoadUnitsList(_context.Application.Tree, _wizardPlot, values);
                 return values;
             }
-            else if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 // The order of this list is also the order the choices appear in the combo.
                 return new List<string> { _ascending, _descending };
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 return new List<string> { _xAxis, _yAxis };
             }
@@ -226,8 +226,8 @@ namespace WpfPLFluidBed
             // label.
             if (sField.CompareTo(_velocityUnitFieldId) == 0 ||
                 sField.CompareTo(_lengthUnitFieldId) == 0 ||
-                sField.CompareTo(_stageOrderFieldId) == 0 ||
-                sField.CompareTo(_stageOnFieldId) == 0)
+                sField.CompareTo(_axisOrderFieldId) == 0 ||
+                sField.CompareTo(_axisOnFieldId) == 0)
             {
                 return RibbonControlType.COMBOBOX;
             }
@@ -241,12 +241,12 @@ namespace WpfPLFluidBed
         {
             get
             {
-                return new List<string> { _stageOrderFieldId, _stageOnFieldId };
+                return new List<string> { _axisOrderFieldId, _axisOnFieldId };
             }
         }
         void IRibbonPlotWizardType.GetFieldStyle(string sFieldName, ref string sCurrentVal)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 // Descending is read from, and written as, a reversed X axis.
                 if (_wizardPlot.PlotVal.ReverseXAxis)
@@ -254,7 +254,7 @@ namespace WpfPLFluidBed
                 else
                     sCurrentVal = _ascending;
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 // Showing velocity on the Y axis is done by swapping the axes, since velocity
                 // stays the independent variable.
@@ -266,7 +266,7 @@ namespace WpfPLFluidBed
         }
         void IRibbonPlotWizardType.SetFieldStyle(string sFieldName, string sValue)
         {
-            if (sFieldName.CompareTo(_stageOrderFieldId) == 0)
+            if (sFieldName.CompareTo(_axisOrderFieldId) == 0)
             {
                 // Any value other than the ascending text counts as descending, including one from
                 // another language.
@@ -279,7 +279,7 @@ namespace WpfPLFluidBed
                     _wizardPlot.PlotVal.ReverseXAxis = true;
                 }
             }
-            else if (sFieldName.CompareTo(_stageOnFieldId) == 0)
+            else if (sFieldName.CompareTo(_axisOnFieldId) == 0)
             {
                 // Any value other than the Y-axis text puts velocity back on the X axis.
                 if (sValue.CompareTo(_yAxis) == 0)
@@ -391,8 +391,8 @@ namespace WpfPLFluidBed
 
         readonly string _velocityUnitFieldId;
         readonly string _lengthUnitFieldId;
-        readonly string _stageOnFieldId;
-        readonly string _stageOrderFieldId;
+        readonly string _axisOnFieldId;
+        readonly string _axisOrderFieldId;
         readonly string _yAxis;
         readonly string _xAxis;
         readonly string _ascending;
